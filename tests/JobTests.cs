@@ -4,8 +4,6 @@ using Xunit;
 
 namespace SolveRen.Tefbis.WinformNet.Tests;
 
-// Both jobs touch the one user's registry and auth.dat, so they run one at a time.
-[Collection("user state")]
 public class ProtocolRegistrarTests : IDisposable
 {
     public void Dispose() => ProtocolRegistrar.Unregister();
@@ -32,7 +30,6 @@ public class ProtocolRegistrarTests : IDisposable
     }
 }
 
-[Collection("user state")]
 public class TokenStorageTests : IDisposable
 {
     public void Dispose() => TokenStorage.Delete();
