@@ -17,7 +17,7 @@ public static class ProtocolRegistrar
             ?? System.Reflection.Assembly.GetExecutingAssembly().Location;
 
         using RegistryKey key = Registry.CurrentUser.CreateSubKey($@"Software\Classes\{Protocol}");
-        key.SetValue("", $"SolveRen Tefbis Protocol");
+        key.SetValue("", "SolveRen Tefbis Protocol");
         // The empty "URL Protocol" value is what lets Windows treat this key as a link scheme
         // rather than a file type.
         key.SetValue("URL Protocol", "");
